@@ -6,7 +6,7 @@ public class HardModeButton : MonoBehaviour
 {
     [SerializeField] GameObject panel;
     int resultScore;
-    void OnClick()
+    public void OnClick()
     {
         resultScore = PlayerPrefs.GetInt("Xscore");
         // Hard mode needs an Xscore of at least 50; below that the panel shows for one second.
