@@ -58,7 +58,7 @@ static partial class Scenes
             Set(eAreas[i], "dokuImage", Image("EnemyPoison" + i, go.transform, false, true));
             Set(eAreas[i], "mahiImage", Image("EnemyParalysis" + i, go.transform, false, true));
             Set(eAreas[i], "jakutenImage", Image("EnemyWeak" + i, go.transform, false, true));
-            Set(eAreas[i], "panel", Image("EnemyPanel" + i, go.transform));
+            if (i < 4) Set(eAreas[i], "panel", Image("EnemyPanel" + i, go.transform));
         }
 
         GameObject alf = Panel("Code", areaGo.transform, false);
@@ -83,7 +83,8 @@ static partial class Scenes
             "eArea1", eAreas[1], "eArea2", eAreas[2], "eArea3", eAreas[3], "eArea4", eAreas[4]);
         for (int i = 0; i < 50; i++) Set(generator, "e" + i, enemies[i]);
         Add<BattleSystem>(Go("BattleSystem"), "deck", deck, "hand", hand, "turnChangeText", turnChange, "disCard", disCard,
-            "turnEnd", turnEnd, "log", log, "area", area, "pArea", pArea, "enemyGenerator", generator);
+            "turnEnd", turnEnd, "log", log, "area", area, "pArea", pArea, "enemyGenerator", generator,
+            "earea1", eAreas[1], "earea2", eAreas[2], "earea3", eAreas[3], "earea4", eAreas[4]);
         ReturnButton("ReturnTitle", "ReturnTitle");
     }
 }

@@ -24,12 +24,14 @@ static partial class Scenes
         covers[1] = Panel("Cover1", map.transform, true, false);
         for (int i = 4; i < 14; i++) covers[i] = Panel("Cover" + i, map.transform, true, false);
         ButtonBase[] buttonBase = Table<ButtonBase>("buttons.csv");
+        string[] icons = { "Battle", "CardShop", "ClothShop", "INN", "Treasure", "Random" };
+        foreach (ButtonBase b in buttonBase) b.buttonImage.name = icons[b.buttonIndex];
         for (int i = 1; i < 14; i++)
         {
             GameObject go = Go("MB" + i, map.transform);
             mbs[i] = go.AddComponent(GameType("MB" + i));
             Button(go, mbs[i], "OnClick");
-            go.AddComponent<Covered>().covers = new[] { covers[i < 4 ? 1 : i] };
+            go.AddComponent<Covered>();
             if (i < 13)
             {
                 Set(mbs[i], "bImage", go.AddComponent<UnityEngine.UI.Image>());
@@ -51,6 +53,7 @@ static partial class Scenes
         GameObject level = Panel("Level", null, false);
         UnityEngine.UI.Text levelText = Text("LevelUpText", level.transform);
         var select = CardSelect("OnClick2", gold, level, levelText);
+        for (int i = 1; i < 14; i++) mbs[i].GetComponent<Covered>().covers = new[] { covers[i < 4 ? 1 : i], select.panel, level };
         GameObject managerGo = Go("GameManager");
         GameManager manager = managerGo.AddComponent<GameManager>();
         foreach (string choice in new[] { "HPUp", "Upg", "X" }) Button(choice, level.transform, manager, choice);

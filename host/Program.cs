@@ -131,6 +131,8 @@ public static class Runner
             if (go.GetComponent<MapPlayer>() != null) sb.Append("player: ").Append(go.name).Append(" in ").Append(go.transform.parent?.name).Append('\n');
             EnemyObject enemy = go.GetComponent<EnemyObject>();
             if (enemy != null) sb.Append("enemy: ").Append(go.name).Append(' ').Append(enemy.Ename).Append('\n');
+            Image image = go.GetComponent<Image>();
+            if (image != null && image.sprite != null && image.sprite.name != "blank") sb.Append(go.name).Append(" icon: ").Append(image.sprite.name).Append('\n');
             Text text = go.GetComponent<Text>();
             if (text != null && text.text.Length > 0) sb.Append(go.name).Append(": ").Append(text.text.Replace("\n", " / ")).Append('\n');
             Slider slider = go.GetComponent<Slider>();
@@ -143,7 +145,7 @@ public static class Runner
         sb.Append("buttons: ").Append(string.Join(" ", buttons)).Append('\n');
         AudioSource music = AudioManager.Instance ? AudioManager.Instance.GetComponent<AudioSource>() : null;
         if (music != null && music.isPlaying) sb.Append("music: ").Append(music.clip.name).Append('\n');
-        return sb.ToString();
+        return sb.Append('\n').ToString();
     }
 
     static bool InCard(Transform t) => t != null && (t.GetComponent<CardObject>() != null || InCard(t.parent));
