@@ -409,7 +409,7 @@ namespace UnityEngine
             for (Type t = from.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute)) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     bool serialized = t.Assembly == engine || f.IsPublic || f.IsDefined(typeof(SerializeField));
                     if (serialized) f.SetValue(to, Remap(f.GetValue(from), map));
                 }
