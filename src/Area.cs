@@ -504,6 +504,12 @@ public class Area: MonoBehaviour, IDropHandler
 
         turnChangeText.gameObject.SetActive(true);
 
+        if(ex > 0)
+        {
+            kaisu = x;
+            ex = 0;
+        }
+
         if(number == 1)
         {
             eArea1.Damage(power * kaisu);
