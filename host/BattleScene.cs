@@ -5,7 +5,7 @@ using static Build;
 static partial class Scenes
 {
     /// <summary>A pile (Deck or DisCard) with its count, its viewer and the viewer's close button.</summary>
-    static T Pile<T>(string name, string close) where T : Component
+    static (T pile, GameObject view) Pile<T>(string name, string close) where T : Component
     {
         GameObject go = Go(name);
         GameObject view = Panel(name + "View", null, false, false);
@@ -13,13 +13,13 @@ static partial class Scenes
         Button("Close" + name, view.transform, Add<CloseButton>(Go("Close" + name + "Button", view.transform), "gameObject1", view, "content", content), close);
         T pile = Add<T>(go, name == "Deck" ? "deckCount" : "disCardCount", Text(name + "Count", go.transform), "scrollview", view, "content", content);
         Button(go, pile, "OnClick");
-        return pile;
+        return (pile, view);
     }
 
     static void Battle()
     {
-        Deck deck = Pile<Deck>("Deck", "OnClickDeck");
-        DisCard disCard = Pile<DisCard>("DisCard", "OnClickDisCard");
+        var deck = Pile<Deck>("Deck", "OnClickDeck");
+        var disCard = Pile<DisCard>("DisCard", "OnClickDisCard");
         Hand hand = Add<Hand>(Go("Hand"));
         TurnEnd turnEnd = Clickable<TurnEnd>("TurnEnd", "OnClick");
 
@@ -71,7 +71,7 @@ static partial class Scenes
         foreach (var (field, value) in new (string, object)[]
         {
             ("alf", alf), ("alftext", Text("CodeText", alf.transform)), ("xtext", Text("XText", areaGo.transform)),
-            ("battletext", Text("BattleText", areaGo.transform)), ("hand", hand), ("deck", deck), ("disCard", disCard),
+            ("battletext", Text("BattleText", areaGo.transform)), ("hand", hand), ("deck", deck.pile), ("disCard", disCard.pile),
             ("hpSlider", hp), ("statusPanel", status), ("shieldImage", shield), ("shieldText", Text("ShieldText", shield.transform)),
             ("turnChangeText", turnChange), ("log", log), ("ougiSlider", ougi), ("enemyPanel", Panel("EnemyPanel", null, true, false)),
             ("gardPanel", gard), ("pArea", pArea), ("eArea1", eAreas[1]), ("eArea2", eAreas[2]), ("eArea3", eAreas[3]),
@@ -82,9 +82,12 @@ static partial class Scenes
         EnemyGenerator generator = Add<EnemyGenerator>(Go("EnemyGenerator"), "enemyBase", Table<EnemyBase>("enemies.csv"),
             "eArea1", eAreas[1], "eArea2", eAreas[2], "eArea3", eAreas[3], "eArea4", eAreas[4]);
         for (int i = 0; i < 50; i++) Set(generator, "e" + i, enemies[i]);
-        Add<BattleSystem>(Go("BattleSystem"), "deck", deck, "hand", hand, "turnChangeText", turnChange, "disCard", disCard,
+        Add<BattleSystem>(Go("BattleSystem"), "deck", deck.pile, "hand", hand, "turnChangeText", turnChange, "disCard", disCard.pile,
             "turnEnd", turnEnd, "log", log, "area", area, "pArea", pArea, "enemyGenerator", generator,
             "earea1", eAreas[1], "earea2", eAreas[2], "earea3", eAreas[3], "earea4", eAreas[4]);
         ReturnButton("ReturnTitle", "ReturnTitle");
+        GameObject[] covers = { deck.view, disCard.view, gard };
+        foreach (GameObject covered in new[] { deck.pile.gameObject, disCard.pile.gameObject, turnEnd.gameObject, ougiButton.gameObject, areaGo })
+            covered.AddComponent<Covered>().covers = covers;
     }
 }

@@ -10,8 +10,7 @@ static partial class Scenes
         GameObject upgButton = Go("UPGButton");
         GameObject pickUpButton = Go("PickUpButton");
         CSManager manager = Add<CSManager>(Go("CSManager"), "upg", Text("UpgText", upgButton.transform), "pickup", Text("PickUpText", pickUpButton.transform));
-        MapContent content = DetailBlock(gold, null, manager);
-        GameObject scroll = content.transform.parent.parent.gameObject;
+        GameObject scroll = DetailBlock(gold, null, manager).scroll;
         Button(upgButton, Add<UPGButton>(upgButton, "scrollview", scroll), "OnClick");
         Button(pickUpButton, Add<PickUpButton>(pickUpButton, "scrollview", scroll), "OnClick");
         for (int i = 1; i <= 8; i++)

@@ -53,11 +53,11 @@ static partial class Scenes
         GameObject level = Panel("Level", null, false);
         UnityEngine.UI.Text levelText = Text("LevelUpText", level.transform);
         var select = CardSelect("OnClick2", gold, level, levelText);
-        for (int i = 1; i < 14; i++) mbs[i].GetComponent<Covered>().covers = new[] { covers[i < 4 ? 1 : i], select.panel, level };
         GameObject managerGo = Go("GameManager");
         GameManager manager = managerGo.AddComponent<GameManager>();
         foreach (string choice in new[] { "HPUp", "Upg", "X" }) Button(choice, level.transform, manager, choice);
-        MapContent content = DetailBlock(gold, manager);
+        var (content, scroll, detail) = DetailBlock(gold, manager);
+        for (int i = 1; i < 14; i++) mbs[i].GetComponent<Covered>().covers = new[] { covers[i < 4 ? 1 : i], select.panel, level, scroll, detail };
         Set(manager, "samurai", players[0]);
         Set(manager, "shinobi", players[1]);
         Set(manager, "miko", players[2]);
@@ -65,7 +65,7 @@ static partial class Scenes
         for (int i = 1; i < 13; i++) Set(manager, "mb" + i, mbs[i]);
         Set(manager, "cardSelect", select.panel);
         Set(manager, "level", level);
-        Set(manager, "scrollview", content.transform.parent.parent.gameObject);
+        Set(manager, "scrollview", scroll);
         Set(manager, "statusPanel", Status());
         Set(manager, "hpSlider", Hp());
         Set(manager, "reloadButton", select.reload);

@@ -74,6 +74,7 @@ public static class Runner
         GameObject card = Find(name, o => o.GetComponent<IBeginDragHandler>() != null);
         GameObject target = Find(targetName, o => o.GetComponent<IDropHandler>() != null);
         if (card == null || target == null) return "cannot drag " + name + " to " + targetName;
+        if (CoveredNow(target)) return targetName + " is covered";
         var data = new PointerEventData { pointerDrag = card, position = new Vector2(target.transform.position.x, target.transform.position.y) };
         Engine.Run(() =>
         {

@@ -152,7 +152,7 @@ static partial class Scenes
     }
 
     /// <summary>The deck list (ScrollView/Viewport/Content), DeckButton and the Detail view.</summary>
-    static MapContent DetailBlock(GoldText gold, GameManager gameManager = null, CSManager csManager = null)
+    static (MapContent content, GameObject scroll, GameObject detail) DetailBlock(GoldText gold, GameManager gameManager = null, CSManager csManager = null)
     {
         GameObject scroll = Panel("ScrollView", null, false, false);
         GameObject content = Go("Content", Go("Viewport", scroll.transform).transform);
@@ -164,7 +164,7 @@ static partial class Scenes
         Button("CloseDetail", detail.transform, Add<CloseButton>(Go("CloseDetailButton", detail.transform), "gameObject1", detail, "darea1", d1, "darea2", d2), "OnClickDetail");
         GameObject deckButton = Go("DeckButton");
         Button(deckButton, Add<OpenButton>(deckButton, "gameObject1", scroll, "gameObject2", detail), "OnClickMapDeck");
-        return mapContent;
+        return (mapContent, scroll, detail);
     }
 
     /// <summary>The three-card pick with its reroll button; pick names CArea.OnClick or OnClick2.</summary>
