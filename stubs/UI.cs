@@ -8,7 +8,6 @@ using System.Reflection;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     public abstract class UnityEventBase
     {
@@ -17,18 +16,13 @@ namespace UnityEngine.Events
 
         public void AddPersistentListener(Object target, string method, params object[] args) => persistent.Add((target, method, args));
 
-        public int GetPersistentEventCount() => persistent.Count;
-
         internal UnityEventBase CloneWith(Func<Object, Object> remap)
         {
             var copy = (UnityEventBase)MemberwiseClone();
             copy.persistent = new List<(Object, string, object[])>();
             foreach (var p in persistent) copy.persistent.Add((remap(p.target), p.method, p.args));
-            copy.ClearRuntime();
             return copy;
         }
-
-        protected abstract void ClearRuntime();
 
         protected void InvokePersistent(object[] eventArgs)
         {
@@ -51,30 +45,12 @@ namespace UnityEngine.Events
 
     public class UnityEvent : UnityEventBase
     {
-        UnityAction calls;
-        public void AddListener(UnityAction call) => calls += call;
-        public void RemoveListener(UnityAction call) => calls -= call;
-        protected override void ClearRuntime() => calls = null;
-
-        public void Invoke()
-        {
-            InvokePersistent(Array.Empty<object>());
-            calls?.Invoke();
-        }
+        public void Invoke() => InvokePersistent(Array.Empty<object>());
     }
 
     public class UnityEvent<T0> : UnityEventBase
     {
-        UnityAction<T0> calls;
-        public void AddListener(UnityAction<T0> call) => calls += call;
-        public void RemoveListener(UnityAction<T0> call) => calls -= call;
-        protected override void ClearRuntime() => calls = null;
-
-        public void Invoke(T0 arg0)
-        {
-            InvokePersistent(new object[] { arg0 });
-            calls?.Invoke(arg0);
-        }
+        public void Invoke(T0 arg0) => InvokePersistent(new object[] { arg0 });
     }
 }
 

@@ -66,8 +66,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Cloner.Instantiate(original, parent);
 
-        public static T Instantiate<T>(T original) where T : Object => Cloner.Instantiate(original, null);
-
         public static void Destroy(Object obj) => Engine.QueueDestroy(obj);
 
         public static void DontDestroyOnLoad(Object target)
@@ -190,8 +188,6 @@ namespace UnityEngine
         }
 
         public Transform root => parent == null ? this : parent.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform p) => SetParent(p, true);
 
@@ -220,10 +216,7 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { }
 
     public class MonoBehaviour : Behaviour
     {
@@ -296,9 +289,6 @@ namespace UnityEngine
 
         public static int Range(int minInclusive, int maxExclusive) =>
             maxExclusive <= minInclusive ? minInclusive : generator.Next(minInclusive, maxExclusive);
-
-        public static float Range(float minInclusive, float maxInclusive) =>
-            minInclusive + (float)generator.NextDouble() * (maxInclusive - minInclusive);
     }
 
     /// <summary>Kept in a text file (one key=value a line) so that they survive a restart.</summary>
@@ -351,13 +341,6 @@ namespace UnityEngine
     {
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            if (original is ScriptableObject so)
-            {
-                var copy = (ScriptableObject)Activator.CreateInstance(so.GetType(), true);
-                CopyFields(so, copy, new Dictionary<Object, Object>());
-                copy.name = so.name + "(Clone)";
-                return (T)(Object)copy;
-            }
             GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
             var map = new Dictionary<Object, Object>();
             var pairs = new List<(Component, Component)>();
