@@ -299,7 +299,7 @@ namespace UnityEngine
 
         public static string FilePath
         {
-            get => path ?? (path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "cardgame", "playerprefs.txt"));
+            get => path ?? (path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "cardgame", "playerprefs.txt"));
             set { path = value; values = null; }
         }
 
