@@ -5,15 +5,16 @@ using static Build;
 static partial class Scenes
 {
     /// <summary>A pile (Deck or DisCard) with its count, its viewer and the viewer's close button.</summary>
-    static (T pile, GameObject view) Pile<T>(string name, string close) where T : Component
+    static T Pile<T>(string name, string close) where T : Component
     {
         GameObject go = Go(name);
         GameObject view = Panel(name + "View", null, false, false);
+        view.AddComponent<Overlay>();
         BattleContent content = Add<BattleContent>(Go(name + "Content", view.transform));
         Button("Close" + name, view.transform, Add<CloseButton>(Go("Close" + name + "Button", view.transform), "gameObject1", view, "content", content), close);
         T pile = Add<T>(go, name == "Deck" ? "deckCount" : "disCardCount", Text(name + "Count", go.transform), "scrollview", view, "content", content);
         Button(go, pile, "OnClick");
-        return (pile, view);
+        return pile;
     }
 
     static void Battle()
@@ -64,6 +65,7 @@ static partial class Scenes
         GameObject alf = Panel("Code", areaGo.transform, false);
         GameObject shield = Panel("Shield", areaGo.transform, false);
         GameObject gard = Panel("GardPanel", null, false);
+        gard.AddComponent<Overlay>();
         for (int i = 1; i <= 3; i++) Button("Target" + i, gard.transform, area, "Damage", i);
         GameObject tutoGo = Go("Tutobb", null, false);
         Tutobb tuto = Add<Tutobb>(tutoGo, "text", Text("TutobbText", tutoGo.transform, "バトルの説明をします。"));
@@ -71,7 +73,7 @@ static partial class Scenes
         foreach (var (field, value) in new (string, object)[]
         {
             ("alf", alf), ("alftext", Text("CodeText", alf.transform)), ("xtext", Text("XText", areaGo.transform)),
-            ("battletext", Text("BattleText", areaGo.transform)), ("hand", hand), ("deck", deck.pile), ("disCard", disCard.pile),
+            ("battletext", Text("BattleText", areaGo.transform)), ("hand", hand), ("deck", deck), ("disCard", disCard),
             ("hpSlider", hp), ("statusPanel", status), ("shieldImage", shield), ("shieldText", Text("ShieldText", shield.transform)),
             ("turnChangeText", turnChange), ("log", log), ("ougiSlider", ougi), ("enemyPanel", Panel("EnemyPanel", null, true, false)),
             ("gardPanel", gard), ("pArea", pArea), ("eArea1", eAreas[1]), ("eArea2", eAreas[2]), ("eArea3", eAreas[3]),
@@ -82,12 +84,9 @@ static partial class Scenes
         EnemyGenerator generator = Add<EnemyGenerator>(Go("EnemyGenerator"), "enemyBase", Table<EnemyBase>("enemies.csv"),
             "eArea1", eAreas[1], "eArea2", eAreas[2], "eArea3", eAreas[3], "eArea4", eAreas[4]);
         for (int i = 0; i < 50; i++) Set(generator, "e" + i, enemies[i]);
-        Add<BattleSystem>(Go("BattleSystem"), "deck", deck.pile, "hand", hand, "turnChangeText", turnChange, "disCard", disCard.pile,
+        Add<BattleSystem>(Go("BattleSystem"), "deck", deck, "hand", hand, "turnChangeText", turnChange, "disCard", disCard,
             "turnEnd", turnEnd, "log", log, "area", area, "pArea", pArea, "enemyGenerator", generator,
             "earea1", eAreas[1], "earea2", eAreas[2], "earea3", eAreas[3], "earea4", eAreas[4]);
         ReturnButton("ReturnTitle", "ReturnTitle");
-        GameObject[] covers = { deck.view, disCard.view, gard };
-        foreach (GameObject covered in new[] { deck.pile.gameObject, disCard.pile.gameObject, turnEnd.gameObject, ougiButton.gameObject, areaGo })
-            covered.AddComponent<Covered>().covers = covers;
     }
 }

@@ -10,7 +10,7 @@ static partial class Scenes
         GameObject upgButton = Go("UPGButton");
         GameObject pickUpButton = Go("PickUpButton");
         CSManager manager = Add<CSManager>(Go("CSManager"), "upg", Text("UpgText", upgButton.transform), "pickup", Text("PickUpText", pickUpButton.transform));
-        GameObject scroll = DetailBlock(gold, null, manager).scroll;
+        GameObject scroll = DetailBlock(gold, null, manager);
         Button(upgButton, Add<UPGButton>(upgButton, "scrollview", scroll), "OnClick");
         Button(pickUpButton, Add<PickUpButton>(pickUpButton, "scrollview", scroll), "OnClick");
         for (int i = 1; i <= 8; i++)
@@ -92,6 +92,5 @@ static partial class Scenes
             "card", Image("CardPicture", null, true, true), "boss", Image("BossPicture", null, false, true),
             "g1", Image("SamuraiPicture", null, false, true), "g2", Image("ShinobiPicture", null, false, true),
             "g3", Image("MikoPicture", null, false, true), "area1", areas[1], "area2", areas[2], "area3", areas[3]);
-        DetailBlock(null);
     }
 }

@@ -51,13 +51,14 @@ static partial class Scenes
 
         GoldText gold = Gold();
         GameObject level = Panel("Level", null, false);
+        level.AddComponent<Overlay>();
         UnityEngine.UI.Text levelText = Text("LevelUpText", level.transform);
         var select = CardSelect("OnClick2", gold, level, levelText);
         GameObject managerGo = Go("GameManager");
         GameManager manager = managerGo.AddComponent<GameManager>();
         foreach (string choice in new[] { "HPUp", "Upg", "X" }) Button(choice, level.transform, manager, choice);
-        var (content, scroll, detail) = DetailBlock(gold, manager);
-        for (int i = 1; i < 14; i++) mbs[i].GetComponent<Covered>().covers = new[] { covers[i < 4 ? 1 : i], select.panel, level, scroll, detail };
+        GameObject scroll = DetailBlock(gold, manager);
+        for (int i = 1; i < 14; i++) mbs[i].GetComponent<Covered>().covers = new[] { covers[i < 4 ? 1 : i] };
         Set(manager, "samurai", players[0]);
         Set(manager, "shinobi", players[1]);
         Set(manager, "miko", players[2]);

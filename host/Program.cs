@@ -46,6 +46,7 @@ public static class Runner
         switch (words[0])
         {
             case "click" when words.Length == 2: error = Click(words[1]); break;
+            case "click" when words.Length == 3 && int.TryParse(words[2], out int k) && k > 0: error = Click(words[1], k); break;
             case "drag" when words.Length == 3: error = Drag(words[1], words[2]); break;
             case "slide" when words.Length == 3: error = Slide(words[1], words[2]); break;
             case "enter" when words.Length == 2: error = HoverOn(words[1], true); break;
@@ -53,16 +54,16 @@ public static class Runner
             case "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float s):
                 Settle(s);
                 return Screen();
-            default: error = "commands: click NAME, drag NAME TARGET, slide NAME VALUE, enter NAME, exit NAME, wait SECONDS, quit"; break;
+            default: error = "commands: click NAME [K], drag NAME TARGET, slide NAME VALUE, enter NAME, exit NAME, wait SECONDS, quit"; break;
         }
         if (error != null) return error + "\n";
         Settle();
         return Screen();
     }
 
-    public static string Click(string name)
+    public static string Click(string name, int k = 1)
     {
-        GameObject go = Find(name, o => o.GetComponent<Button>() != null);
+        GameObject go = Find(name, o => o.GetComponent<Button>() != null, k);
         if (go == null) return "no button " + name;
         if (CoveredNow(go)) return name + " is covered";
         Engine.Run(() => go.GetComponent<Button>().onClick.Invoke());
@@ -102,14 +103,26 @@ public static class Runner
         return null;
     }
 
-    static GameObject Find(string name, Func<GameObject, bool> fits) =>
-        Engine.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy && fits(o));
+    /// <summary>The k-th active object of that name that fits, in the order the screen lists them.</summary>
+    static GameObject Find(string name, Func<GameObject, bool> fits, int k = 1) =>
+        InOrder().Where(o => o.name == name && o.activeInHierarchy && fits(o)).Skip(k - 1).FirstOrDefault();
 
+    /// <summary>Hierarchy order: each root, then its children in sibling order.</summary>
+    static IEnumerable<GameObject> InOrder() => Engine.Objects.Where(o => o.transform.parent == null).SelectMany(Tree);
+
+    static IEnumerable<GameObject> Tree(GameObject go) => go.transform.Cast<Transform>().SelectMany(t => Tree(t.gameObject)).Prepend(go);
+
+    /// <summary>Covered by a panel of its own Covered list, or by a shown Overlay made after the one it lies in.</summary>
     static bool CoveredNow(GameObject go)
     {
         Covered c = go.GetComponent<Covered>();
-        return c != null && c.covers.Any(cover => cover.activeInHierarchy);
+        if (c != null && c.covers.Any(cover => cover.activeInHierarchy)) return true;
+        List<GameObject> overlays = Engine.Objects.Where(o => o.GetComponent<Overlay>() != null).ToList();
+        int own = overlays.FindLastIndex(o => Within(go.transform, o.transform));
+        return overlays.Skip(own + 1).Any(o => o.activeInHierarchy);
     }
+
+    static bool Within(Transform t, Transform panel) => t != null && (t == panel || Within(t.parent, panel));
 
     /// <summary>The scene's name, texts, sliders, clickable buttons, shown icons, cards and music.</summary>
     public static string Screen()
@@ -119,7 +132,7 @@ public static class Runner
         var buttons = new List<string>();
         var sliders = new List<string>();
         var shown = new List<string>();
-        foreach (GameObject go in Engine.Objects)
+        foreach (GameObject go in InOrder())
         {
             if (!go.activeInHierarchy || InCard(go.transform.parent)) continue;
             CardObject card = go.GetComponent<CardObject>();

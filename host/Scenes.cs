@@ -152,25 +152,28 @@ static partial class Scenes
     }
 
     /// <summary>The deck list (ScrollView/Viewport/Content), DeckButton and the Detail view.</summary>
-    static (MapContent content, GameObject scroll, GameObject detail) DetailBlock(GoldText gold, GameManager gameManager = null, CSManager csManager = null)
+    static GameObject DetailBlock(GoldText gold, GameManager gameManager = null, CSManager csManager = null)
     {
         GameObject scroll = Panel("ScrollView", null, false, false);
+        scroll.AddComponent<Overlay>();
         GameObject content = Go("Content", Go("Viewport", scroll.transform).transform);
         MapContent mapContent = Add<MapContent>(content, "scrollview", scroll, "goldText", gold, "gameManager", gameManager, "csManager", csManager);
         Button("CloseDeck", scroll.transform, Add<CloseButton>(Go("CloseDeckButton", scroll.transform), "gameObject1", scroll, "mapContent", mapContent), "OnClickMapDeck");
         GameObject detail = Panel("Detail", null, false, false);
+        detail.AddComponent<Overlay>();
         DArea d1 = Add<DArea>(Go("DArea1", detail.transform));
         DArea d2 = Add<DArea>(Go("DArea2", detail.transform));
         Button("CloseDetail", detail.transform, Add<CloseButton>(Go("CloseDetailButton", detail.transform), "gameObject1", detail, "darea1", d1, "darea2", d2), "OnClickDetail");
         GameObject deckButton = Go("DeckButton");
         Button(deckButton, Add<OpenButton>(deckButton, "gameObject1", scroll, "gameObject2", detail), "OnClickMapDeck");
-        return (mapContent, scroll, detail);
+        return scroll;
     }
 
     /// <summary>The three-card pick with its reroll button; pick names CArea.OnClick or OnClick2.</summary>
     static (GameObject panel, ReloadButton reload, CArea[] areas) CardSelect(string pick, GoldText gold, GameObject level = null, Text levelText = null)
     {
         GameObject panel = Panel("CardSelect", null, false);
+        panel.AddComponent<Overlay>();
         var areas = new CArea[3];
         for (int i = 0; i < 3; i++)
         {
