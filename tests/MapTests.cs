@@ -29,16 +29,6 @@ public class MapTests : Play
     }
 
     [Fact]
-    public void AnUncoveredButtonMovesTheMarkerAndOpensItsScene()
-    {
-        NewRun();
-        Load.MB2Number = 1;
-        Do("click MB2");
-        Assert.Equal("CardShop", Engine.ActiveScene);
-        Assert.Equal(2, Load.MapPlayerPosition);
-    }
-
-    [Fact]
     public void ACoveredButtonRefusesTheClick()
     {
         NewRun();
@@ -54,6 +44,7 @@ public class MapTests : Play
         int[] before = { Load.MB1Number, Load.MB5Number, Load.MB12Number };
         Load.MB2Number = 1;
         Do("click MB2");
+        Assert.Equal("CardShop", Engine.ActiveScene);
         Do("click ReturnMap");
         Assert.Equal("Map", Engine.ActiveScene);
         Assert.Equal("Area2", PlayerArea());
@@ -148,7 +139,8 @@ public class MapTests : Play
         Do("click Upg");
         CardObject chosen = Cards("Content").First(c => c.alphabet > 0);
         int upgrade = chosen.upg, letter = chosen.alphabet, count = Load.DeckCount;
-        Do("click " + chosen.name);
+        int copy = Cards("Content").Where(c => c.name == chosen.name).ToList().IndexOf(chosen) + 1;
+        Do("click " + chosen.name + " " + copy);
         Assert.False(Shown("ScrollView"));
         Assert.Equal(2, Load.Level);
         Assert.Equal(0, Load.Keikentci);

@@ -93,15 +93,6 @@ public class TitleTests : Play
         Assert.Equal(hard, Shown("HardStar"));
     }
 
-    [Fact]
-    public void TutorialButtonOpensTheTutorial()
-    {
-        Runner.Start();
-        Do("click TutorialButton");
-        Assert.Equal("Tutorial", Engine.ActiveScene);
-        Assert.Equal(1, PlayerPrefs.GetInt("Xscore"));
-    }
-
     [Theory]
     [InlineData("Samurai", 1)]
     [InlineData("Shinobi", 2)]

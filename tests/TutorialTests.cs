@@ -14,6 +14,7 @@ public class TutorialTests : Play
     {
         Runner.Start();
         Do("click TutorialButton");
+        Assert.Equal(1, PlayerPrefs.GetInt("Xscore"));
         Steps(1);
         Assert.Equal((1, 150, 1, 1), (Load.Scene, Load.CardMode, Load.StyleNumber, Load.ModeNumber));
         Steps(1);
