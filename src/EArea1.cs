@@ -224,6 +224,10 @@ public class EArea1 : MonoBehaviour
             // Clearing the list marks the slot as empty, which makes Action and Poison do nothing
             // from then on.
             enemy.Clear();
+            doku = 0;
+            mahi = 0;
+            dokuImage.gameObject.SetActive(false);
+            mahiImage.gameObject.SetActive(false);
             area.WriteDamage(ename + "を倒した。\n");
             // Experience and gold are added in the same step that clears the list, so each defeat
             // pays out once.

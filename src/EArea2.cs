@@ -213,6 +213,10 @@ public class EArea2 : MonoBehaviour
             // Clearing the list marks the slot as empty, so Action and Poison do nothing
             // afterward, and the reward is paid once.
             enemy.Clear();
+            doku = 0;
+            mahi = 0;
+            dokuImage.gameObject.SetActive(false);
+            mahiImage.gameObject.SetActive(false);
             area.WriteDamage(ename + "を倒した。\n");
             Load.Keikentci += keikenchi;
             Load.Gold += gold;

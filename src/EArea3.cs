@@ -287,6 +287,10 @@ public class EArea3 : MonoBehaviour
             // Clearing the list makes IsEmpty true, and Action and Poison then do nothing for this
             // slot.
             enemy.Clear();
+            doku=0;
+            mahi=0;
+            dokuImage.gameObject.SetActive(false);
+            mahiImage.gameObject.SetActive(false);
             area.WriteDamage(ename + "を倒した。\n");
             // Experience and gold are added once per kill, because the list is already cleared and
             // later calls return early.

@@ -249,6 +249,10 @@ public class EArea4 : MonoBehaviour
             hpSlider.gameObject.SetActive(false);
             // Unlike slot 3, no defeat message is written to the log here.
             enemy.Clear();
+            doku=0;
+            mahi=0;
+            dokuImage.gameObject.SetActive(false);
+            mahiImage.gameObject.SetActive(false);
             Load.Keikentci += keikenchi;
             Load.Gold += gold;
         }
