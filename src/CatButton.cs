@@ -64,7 +64,6 @@ public class CatButton : MonoBehaviour
                 }
                 if (Load.StyleNumber == 3)
                 {
-                    if (rnd == 14) rnd = 22;
                     if (rnd == 15) rnd = 21;
                     if (rnd == 16) rnd = 22;
                     if (rnd == 17) rnd = 23;
