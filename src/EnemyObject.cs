@@ -35,14 +35,14 @@ public class EnemyObject : MonoBehaviour
     public int HealPower { get => healPower; }
 
     /// <summary>
-    /// Caches the state every frame so Attack's wait condition can read it. Skipped until Set has
-    /// fetched the Animator.
+    /// Caches the state every frame so Attack's wait condition can read it; during a transition it
+    /// is the state being entered. Skipped until Set has fetched the Animator.
     /// </summary>
     void Update()
     {
         if (animator)
         {
-            stateInfo = animator.GetCurrentAnimatorStateInfo(0);
+            stateInfo = animator.IsInTransition(0) ? animator.GetNextAnimatorStateInfo(0) : animator.GetCurrentAnimatorStateInfo(0);
         }
     }
 

@@ -265,6 +265,11 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
             new AnimatorStateInfo { normalizedTime = Engine.Time - stateStart };
+
+        /// <summary>A trigger switches the state at once, so no transition is ever in progress and there is no next state.</summary>
+        public bool IsInTransition(int layerIndex) => false;
+
+        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) => default;
     }
 
     /// <summary>No sound device: it keeps what is playing and at what volume.</summary>
