@@ -175,6 +175,12 @@ public class EArea1 : MonoBehaviour
     // ダメージ
     public void Damage(int value)
     {
+        // A chosen target that is already dead takes no hit and pays nothing again.
+        if(Enemy.Count == 0)
+        {
+            return;
+        }
+
         // Enemy number 28 takes no damage while Phase is 0; nothing else changes, and no weakness
         // or status is checked.
         if(Load.Phase == 0 && number == 28)

@@ -228,6 +228,12 @@ public class EArea3 : MonoBehaviour
     /// <param name="value">ダメージ数値</param>
     public void Damage(int value)
     {
+        // A chosen target that is already dead takes no hit and pays nothing again.
+        if(enemy.Count==0)
+        {
+            return;
+        }
+
         //フェイズ1＆イソギンチャクの時
         if(Load.Phase==0 &&number==28)
         {
