@@ -181,38 +181,35 @@ public class CardFactory : MonoBehaviour
         // within the same millisecond.
         Random.InitState(System.DateTime.Now.Millisecond);
 
-        if (number == 0) // ns0処理
+        if (number == 0)
         {
             if (Load.Floor <= 5)
             {
-                AtoC(); // ns0処理a-3
+                AtoC();
             }
             else if (Load.Floor <= 10)
             {
-                AtoCa(); // ns0処理a-3
+                AtoCa();
             }
             else if (Load.Floor <= 15)
             {
-                AtoCb(); // ns0処理a-3
+                AtoCb();
             }
             else
             {
-                AtoC3(); // ns0処理a-3
+                AtoC3();
             }
         }
         else if (number == 1)
         {
-            // ns1処理a-3
             AtoC();
         }
         else if (number == 2)
         {
-            // ns2処理a-3
             AtoC2();
         }
         else if (number == 3)
         {
-            //ns3 処理
             AtoC3();
         }
         else if (number == 4)
@@ -223,19 +220,19 @@ public class CardFactory : MonoBehaviour
         CArea location1 = GameObject.Find("CArea1").GetComponent<CArea>();
         CardObject card1 = Instantiate(cardPrefab, transform);
         card1.Set(cardBase[a]);
-        if (number == 0) card1.ChangeAlf(a); // ns0処理b-3
+        if (number == 0) card1.ChangeAlf(a);
         location1.AddCard(card1);
 
         CArea location2 = GameObject.Find("CArea2").GetComponent<CArea>();
         CardObject card2 = Instantiate(cardPrefab, transform);
         card2.Set(cardBase[b]);
-        if (number == 0) card2.ChangeAlf(b); // ns0処理c-3
+        if (number == 0) card2.ChangeAlf(b);
         location2.AddCard(card2);
 
         CArea location3 = GameObject.Find("CArea3").GetComponent<CArea>();
         CardObject card3 = Instantiate(cardPrefab, transform);
         card3.Set(cardBase[c]);
-        if (number == 0) card3.ChangeAlf(c); // ns0処理d-3
+        if (number == 0) card3.ChangeAlf(c);
         location3.AddCard(card3);
     }
 
