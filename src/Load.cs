@@ -35,8 +35,7 @@ public class Load : MonoBehaviour
     public static int Floor;//フロア
     public static int Phase;//中ボスフェーズ
     /// <summary>
-    /// Per the author's note, a scene's value is set to 0 before it loads and its event is set to 1
-    /// after loading.
+    /// A scene's value is set to 0 before it loads and its event is set to 1 after loading.
     /// </summary>
     public static int Scene;//シーンロード前にそのシーンを0に設定 シーンロード後イベントを1に設定
 
