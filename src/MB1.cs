@@ -46,9 +46,7 @@ public class MB1 : MonoBehaviour
     /// </summary>
     public void SetUp2()
     {
-        int mb1number;
-        mb1number = Load.MB1Number;
-        bImage.sprite = buttonBase[mb1number].buttonImage;
+        bImage.sprite = buttonBase[Load.MB1Number].buttonImage;
     }
 
     /// <summary>

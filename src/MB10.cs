@@ -57,9 +57,7 @@ public class MB10 : MonoBehaviour
     /// </summary>
     public void SetUp2()
     {
-        int mb1number;
-        mb1number = Load.MB10Number;
-        bImage.sprite = buttonBase[mb1number].buttonImage;
+        bImage.sprite = buttonBase[Load.MB10Number].buttonImage;
     }
 
     /// <summary>

@@ -57,9 +57,7 @@ public class MB11 : MonoBehaviour
     /// </summary>
     public void SetUp2()
     {
-        int mb1number;
-        mb1number = Load.MB11Number;
-        bImage.sprite = buttonBase[mb1number].buttonImage;
+        bImage.sprite = buttonBase[Load.MB11Number].buttonImage;
     }
 
     /// <summary>

@@ -56,9 +56,7 @@ public class MB12 : MonoBehaviour
     /// </summary>
     public void SetUp2()
     {
-        int mb1number;
-        mb1number = Load.MB12Number;
-        bImage.sprite = buttonBase[mb1number].buttonImage;
+        bImage.sprite = buttonBase[Load.MB12Number].buttonImage;
     }
 
     public void OnClick()

@@ -49,9 +49,8 @@ public class MB2 : MonoBehaviour
 
     public void SetUp2()
     {
-        var x = Load.MB2Number;
         // This assumes MB2Number was set by SetUp and is a valid array index.
-        bImage.sprite = buttonBase[x].buttonImage;
+        bImage.sprite = buttonBase[Load.MB2Number].buttonImage;
     }
 
     public void OnClick()

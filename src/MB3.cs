@@ -45,9 +45,8 @@ public class MB3 : MonoBehaviour
 
     public void SetUp2()
     {
-        var x = Load.MB3Number;
         // The array must hold an entry at every index SetUp can store.
-        bImage.sprite = buttonBase[x].buttonImage;
+        bImage.sprite = buttonBase[Load.MB3Number].buttonImage;
     }
 
     public void OnClick()

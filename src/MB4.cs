@@ -52,9 +52,8 @@ public class MB4 : MonoBehaviour
 
     public void SetUp2()
     {
-        var x = Load.MB4Number;
         // This throws if the stored index is beyond the array.
-        bImage.sprite = buttonBase[x].buttonImage;
+        bImage.sprite = buttonBase[Load.MB4Number].buttonImage;
     }
 
     public void OnClick()

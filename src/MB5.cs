@@ -54,8 +54,7 @@ public class MB5 : MonoBehaviour
 
     public void SetUp2()
     {
-        var x = Load.MB5Number;
-        bImage.sprite = buttonBase[x].buttonImage;
+        bImage.sprite = buttonBase[Load.MB5Number].buttonImage;
     }
 
     public void OnClick()

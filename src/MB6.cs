@@ -53,8 +53,7 @@ public class MB6 : MonoBehaviour
 
     public void SetUp2()
     {
-        var x = Load.MB6Number;
-        bImage.sprite = buttonBase[x].buttonImage;
+        bImage.sprite = buttonBase[Load.MB6Number].buttonImage;
     }
 
     public void OnClick()

@@ -51,10 +51,9 @@ public class MB7 : MonoBehaviour
 
     public void SetUp2()
     {
-        var x = Load.MB7Number;
         // The index comes from Load, so it survives the scene reloads, while the sprite must be
         // reapplied.
-        bImage.sprite = buttonBase[x].buttonImage;
+        bImage.sprite = buttonBase[Load.MB7Number].buttonImage;
     }
 
     public void OnClick()

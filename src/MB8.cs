@@ -53,8 +53,7 @@ public class MB8 : MonoBehaviour
 
     public void SetUp2()
     {
-        var x = Load.MB8Number;
-        bImage.sprite = buttonBase[x].buttonImage;
+        bImage.sprite = buttonBase[Load.MB8Number].buttonImage;
     }
 
     public void OnClick()

@@ -53,8 +53,7 @@ public class MB9 : MonoBehaviour
 
     public void SetUp2()
     {
-        var x = Load.MB9Number;
-        bImage.sprite = buttonBase[x].buttonImage;
+        bImage.sprite = buttonBase[Load.MB9Number].buttonImage;
     }
 
     public void OnClick()
